@@ -1,0 +1,14 @@
+using System;
+
+namespace GarbeRix
+{
+  [Serializable]
+  public class ArenaDescription
+  {
+    public string Name;
+    
+    public SpawnDescription SpawnDescription;
+    
+    public SpawnPointManager SpawnPointManager;
+  }
+}

@@ -1,0 +1,6 @@
+namespace GarbeRix
+{
+  public class Bee : MovingEnemy
+  {
+  }
+}

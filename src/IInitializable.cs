@@ -1,0 +1,10 @@
+namespace GarbeRix
+{
+    /// <summary>
+    /// Setup step, separate from construction.
+    /// </summary>
+    public interface IInitializable
+    {
+        void Init();
+    }
+}

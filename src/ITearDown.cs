@@ -1,0 +1,10 @@
+namespace GarbeRix
+{
+    /// <summary>
+    /// Releases subscriptions or resources acquired during setup.
+    /// </summary>
+    public interface ITearDown
+    {
+        void TearDown();
+    }
+}

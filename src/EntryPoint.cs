@@ -18,10 +18,12 @@ namespace GarbeRix
         {
             RunTimeData = new RunTimeData();
             RunTimeData.Options = RestoreOptions();
+            AssetCollection.FrogSkinCollection.SetSkin(RunTimeData.Options.Skin);
             RunTimeData.SoundManager = new SoundManager(AssetCollection.FrogSkinCollection, AssetCollection.SoundSource, RunTimeData.Options);
             RunTimeData.MusicManager = new MusicManager(AssetCollection.FrogSkinCollection, AssetCollection.MusicSource, RunTimeData.Options);
             RunTimeData.BackgroundManager = new BackgroundManager(AssetCollection.BackgroundCollection, AssetCollection.Camera, RunTimeData.Options);
             UI.Inject(AssetCollection, RunTimeData);
+            RunTimeData.BackgroundManager.Spawn();
         }
 
         private static string OptionFilePath => Application.persistentDataPath + "/options";

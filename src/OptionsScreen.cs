@@ -65,6 +65,7 @@ namespace GarbeRix
             if (OptionsState.Skin != skinIndex)
             {
                 OptionsState.Skin = skinIndex;
+                UI.AssetCollection.FrogSkinCollection.SetSkin(skinIndex);
                 RunTimeData.BackgroundManager.Spawn();
             }
         }

@@ -104,8 +104,8 @@ namespace GarbeRix
 
         private void OnStateChanged(Enemy enemy, EnemyState previousState, EnemyState newState)
         {
-            // Any state other than Flowing frees the point and unhooks the handler.
-            if (newState != EnemyState.Flowing)
+            // Any state other than Alive frees the point and unhooks the handler.
+            if (newState != EnemyState.Alive)
             {
                 // Unparented so the enemy no longer follows its lily.
                 enemy.transform.parent = null;

@@ -42,9 +42,7 @@ namespace GarbeRix
                 Vector2 offsetDirection = (tongue.StartTongue - tongue.TongueLine.RenderCenter).normalized;
                 // At rest the tip sits just past the resting point along the outward direction.
                 TongueEnd.transform.localPosition = tongue.StartTongue + offsetDirection*Offset;
-                // Atan of y/x only covers half a turn, so directions pointing left get the same
-                // angle as their opposite; when x is zero the division yields an infinite value.
-                TongueEnd.transform.localRotation = Quaternion.Euler(0, 0, (Mathf.Atan(offsetDirection.y / offsetDirection.x)
+                TongueEnd.transform.localRotation = Quaternion.Euler(0, 0, (Mathf.Atan2(offsetDirection.y, offsetDirection.x)
                                                                             * Mathf.Rad2Deg)+90);
             }
         }

@@ -40,9 +40,9 @@ namespace GarbeRix
             foreach (var frog in _frogs)
             {
                 var tongue = frog.Tongue;
-                // The resting tip is one radius above the tongue-line center, moved into world
+                // The resting tip is one radius above the tongue-line center, in the frog's own
                 // space.
-                var tongueCenter = frog.transform.TransformPoint(frog.Tongue.TongueLine.Center + frog.Tongue.TongueLine.Radius * Vector2.up);
+                var tongueCenter = frog.Tongue.TongueLine.Center + frog.Tongue.TongueLine.Radius * Vector2.up;
                 frog.Tongue.StartTongue = tongueCenter;
                 tongue.CurrentPosition = tongueCenter;
                 frog.Tongue.Inject(_runTimeData.SoundManager);

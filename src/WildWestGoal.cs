@@ -18,9 +18,9 @@ namespace GarbeRix
         public int TotalRounds => _wildWestGoalConfig.Rounds;
 
         /// <summary>
-        /// Getter-only with no decrement anywhere, so it always equals TotalRounds.
+        /// Each points change uses one round.
         /// </summary>
-        public int RoundsLeft { get; }
+        public int RoundsLeft { get; private set; }
 
         /// <summary>
         /// Subscribes to frogs present at Init only; frogs added later are not watched.
@@ -34,11 +34,15 @@ namespace GarbeRix
         }
 
         /// <summary>
-        /// Any score change by any frog finishes the goal, regardless of points or rounds.
+        /// Any score change by any frog uses a round; the goal is reached when none is left.
         /// </summary>
         private void OnPointsChanged(Frog frog, int points)
         {
-            InvokeFinished();
+            RoundsLeft--;
+            if (RoundsLeft <= 0)
+            {
+                InvokeFinished();
+            }
         }
 
         public override void UpdateTime(float delta)

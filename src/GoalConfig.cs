@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace GarbeRix
+{
+    public abstract class GoalConfig : ScriptableObject
+    {
+    }
+}

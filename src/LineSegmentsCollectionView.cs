@@ -1,0 +1,9 @@
+using UnityEngine;
+
+namespace GarbeRix
+{
+    public class LineSegmentsCollectionView : MonoBehaviour
+    {
+        public LineSegmentsCollection LineSegmentsCollection = new LineSegmentsCollection();
+    }
+}

@@ -1,0 +1,43 @@
+using System;
+using System.IO;
+using Example;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    /// <summary>The example's scene and host, with what they print captured.</summary>
+    public sealed class Play : IDisposable
+    {
+        public readonly Host Host;
+        private readonly TextWriter _console = Console.Out;
+        private readonly StringWriter _out = new StringWriter();
+
+        public Play(string data = null, bool launcher = false, bool touch = false)
+        {
+            Application.persistentDataPath = data ?? Directory.CreateTempSubdirectory().FullName;
+            Console.SetOut(_out);
+            var scene = Scene.Build(launcher, touch);
+            UnityEngine.Random.InitState(1);
+            Host = new Host(scene);
+            Started = _out.ToString();
+        }
+
+        /// <summary>What the start printed.</summary>
+        public readonly string Started;
+
+        public Scene Scene => Host.Scene;
+
+        /// <summary>Runs the commands and returns what they printed.</summary>
+        public string Run(params string[] lines)
+        {
+            _out.GetStringBuilder().Clear();
+            foreach (var line in lines) Assert.True(Host.Run(line), line);
+            return _out.ToString();
+        }
+
+        public void Dispose() => Console.SetOut(_console);
+    }
+}

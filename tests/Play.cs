@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using GarbeRix;
 using Example;
 using UnityEngine;
 using Xunit;
@@ -36,6 +38,19 @@ namespace Tests
             _out.GetStringBuilder().Clear();
             foreach (var line in lines) Assert.True(Host.Run(line), line);
             return _out.ToString();
+        }
+
+        public Game Game => Scene.RunTimeData.CurrentGame;
+
+        public string Label(string name) =>
+            UnityEngine.Object.FindObjectsOfType<TMPro.TextMeshProUGUI>().FirstOrDefault(l => l.name == name)?.text;
+
+        /// <summary>Presses on the bottom frog, aims at the world point and lets go.</summary>
+        public string Shoot(Vector3 target)
+        {
+            var point = Scene.EntryPoint.AssetCollection.Camera.WorldToScreenPoint(target);
+            var at = $"{(int)point.x} {(int)point.y}";
+            return Run("mouse down 270 90", "mouse move " + at, "mouse up " + at);
         }
 
         public void Dispose() => Console.SetOut(_console);

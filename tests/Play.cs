@@ -24,7 +24,7 @@ namespace Tests
             var scene = Scene.Build(launcher, touch);
             UnityEngine.Random.InitState(1);
             Host = new Host(scene);
-            Started = _out.ToString();
+            Started = Printed();
         }
 
         /// <summary>What the start printed.</summary>
@@ -32,12 +32,18 @@ namespace Tests
 
         public Scene Scene => Host.Scene;
 
-        /// <summary>Runs the commands and returns what they printed.</summary>
+        /// <summary>Runs the commands and returns what was printed since the last run.</summary>
         public string Run(params string[] lines)
         {
-            _out.GetStringBuilder().Clear();
             foreach (var line in lines) Assert.True(Host.Run(line), line);
-            return _out.ToString();
+            return Printed();
+        }
+
+        private string Printed()
+        {
+            var text = _out.ToString();
+            _out.GetStringBuilder().Clear();
+            return text;
         }
 
         public Game Game => Scene.RunTimeData.CurrentGame;

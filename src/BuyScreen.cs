@@ -43,6 +43,8 @@ namespace GarbeRix
       {
         LoadingPopup.HideAnimation();
         RunTimeData.Options.Skin = 1;
+        UI.AssetCollection.FrogSkinCollection.SetSkin(1);
+        RunTimeData.BackgroundManager.Spawn();
         GoTo(UI.MainMenuScreen);
       }
 

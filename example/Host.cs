@@ -36,14 +36,14 @@ namespace Example
                     else button.onClick.Invoke();
                     Frame();
                     return true;
-                case "mouse" when words.Length == 4:
+                case "mouse" when words.Length == 4 && words[1] is "down" or "move" or "up":
                     Input.mousePosition = new Vector3(Number(2), Number(3));
                     Input.MouseDown = words[1] == "down";
                     Input.MouseUp = words[1] == "up";
                     Input.MouseHeld = words[1] != "up";
                     Frame();
                     Input.MouseDown = Input.MouseUp = false;
-                    return words[1] == "down" || words[1] == "move" || words[1] == "up";
+                    return true;
                 case "touch" when words.Length == 5 && Enum.TryParse<TouchPhase>(words[2], true, out var phase):
                     var id = int.Parse(words[1]);
                     _touches[id] = new Touch {fingerId = id, phase = phase, position = new Vector2(Number(3), Number(4))};

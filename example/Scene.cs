@@ -42,7 +42,7 @@ namespace Example
             _show.Shows = true;
             _hide = Asset<PlayableAsset>("Hide");
 
-            var camera = Node("MainCamera", null, 0, 0).AddComponent<Camera>();
+            var camera = Node("MainCamera").AddComponent<Camera>();
             camera.transform.position = new Vector3(0, 0, -10);
             camera.orthographicSize = 8;
             camera.pixelWidth = Width;

@@ -39,6 +39,7 @@ namespace DG.Tweening
         private TweenCallback _onComplete;
         private float _elapsed;
         internal bool Killed;
+        internal bool LooksAhead;
 
         internal Tweener(Transform target, float duration, Action<float> apply, Func<float> length = null)
         {
@@ -67,8 +68,6 @@ namespace DG.Tweening
             _onComplete = action;
             return this;
         }
-
-        internal bool LooksAhead;
 
         public Tweener SetLookAt(float lookAhead)
         {

@@ -1,5 +1,6 @@
 // Stand-in for Unity's engine services (UnityEngine): the orthographic camera, 2D physics over
-// circle colliders, input fed by the host, time, application, JSON, player prefs and the log.
+// circle colliders, input fed by the host, time, application, JSON, player prefs (kept in memory
+// for the run) and the log.
 // Written for this project from what its scripts call; it is not Unity's code.
 using System;
 using System.Collections.Generic;

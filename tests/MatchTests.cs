@@ -20,7 +20,11 @@ namespace Tests
             using var play = StartPvp();
             play.Run("wait 1");
             var bug = Object.FindObjectsOfType<Enemy>().Single();
-            var output = play.Shoot(bug.transform.position) + play.Run("wait 2");
+            var output = play.Shoot(bug.transform.position);
+            var frog = play.Game.Frogs[0];
+            var toBug = ((Vector2)(bug.transform.position - frog.transform.position)).normalized;
+            Assert.True(((Vector2)(frog.Parameters.LeftEye.rotation * new Vector3(0, 1)) - toBug).magnitude < 0.01f);
+            output += play.Run("wait 2");
 
             Assert.Contains("sound SoundSource: TongueThrown", output);
             Assert.Contains("sound SoundSource: PreyCaught", output);

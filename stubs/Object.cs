@@ -271,7 +271,6 @@ namespace UnityEngine
         public static void Frame(float deltaTime)
         {
             Time.deltaTime = deltaTime;
-            Time.time += deltaTime;
             var behaviours = Components.OfType<MonoBehaviour>().ToList();
             foreach (var b in behaviours.Where(b => !b.Awoken && Runs(b)))
             {

@@ -16,8 +16,6 @@ namespace UnityEngine
         public Vector3 localPosition { get => _localPosition; set => _localPosition = value; }
         public Quaternion localRotation { get => _localRotation; set => _localRotation = value; }
         public Vector3 localScale { get => _localScale; set => _localScale = value; }
-        public int childCount => Children.Count;
-        public Transform GetChild(int index) => Children[index];
 
         public Transform parent
         {

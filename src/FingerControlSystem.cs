@@ -92,6 +92,7 @@ namespace GarbeRix
             {
                 result = _fingerStatesToFingerId[touch.fingerId];
                 result.Position = newTouch;
+                _fingerStatesToFingerId[touch.fingerId] = result;
                 Frog frog = result.Frog;
                 frog.Select(true);
                 FrogTouches[frog] = newTouch;
@@ -104,18 +105,17 @@ namespace GarbeRix
                        frog.Tongue.StartTongue = startPosition.Value;
                    }
 
-                   // The frog shoots on release only when its tongue is free. If the tongue is
-                   // busy, the finger record stays in the dictionary and only the selection is
-                   // cleared.
+                   // The frog shoots on release only when its tongue is free; a release always
+                   // forgets the finger and clears the selection.
                    if (touch.phase == TouchPhase.Ended)
                    {
-                       FrogTouches.Remove(frog);
                        frog.Shoot();
-                       _fingerStatesToFingerId.Remove(touch.fingerId);
                    }
                 }
                 if (touch.phase == TouchPhase.Ended)
                 {
+                    FrogTouches.Remove(frog);
+                    _fingerStatesToFingerId.Remove(touch.fingerId);
                     frog.Select(false);
                 }
             }

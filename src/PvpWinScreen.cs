@@ -32,6 +32,7 @@ namespace GarbeRix
                 }
                 else
                 {
+                    resultView.SetWinner(false);
                     frog.PlayLoser();
                 }
             }

@@ -83,6 +83,7 @@ namespace GarbeRix
                         if (enemy.Owner && enemy.Owner != frog)
                         {
                             enemy.Owner.PlayLost();
+                            _grabbedList.Remove(enemy.Owner);
                             enemy.SetState(EnemyState.Dead);
                             enemy.Owner = null;
                         }
@@ -103,8 +104,7 @@ namespace GarbeRix
                 frog?.TongueRenderer?.Render(frog.Tongue);
             }
 
-            // Every pair is checked in both orders, so each crossing raises the event twice;
-            // StartReturn ignores the repeat.
+            // Each pair is checked once, in the order of the frog list.
             foreach (var frog in _frogs)
             {
                 if (!frog.Tongue.IsShooting)
@@ -115,7 +115,7 @@ namespace GarbeRix
                     if (!otherFrog.Tongue.IsShooting)
                         continue;
                         
-                    if (frog != otherFrog)
+                    if (Array.IndexOf(_frogs, frog) < Array.IndexOf(_frogs, otherFrog))
                     {
                         var inter = TongueShooter.IntersectionTongue(otherFrog, frog);
                         if (inter.HasValue)

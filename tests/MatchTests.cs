@@ -57,6 +57,16 @@ namespace Tests
         }
 
         [Fact]
+        public void AFingerLiftedWhileTheTongueIsOutIsForgotten()
+        {
+            using var play = StartPvp(touch: true);
+            play.Run("touch 1 began 270 870", "touch 0 began 270 90", "touch 0 ended 270 90",
+                "touch 0 began 270 90", "touch 0 ended 270 90", "wait 2", "touch 0 began 450 400", "touch 0 ended 450 400");
+
+            Assert.False(play.Game.Frogs[0].Tongue.IsShooting);
+        }
+
+        [Fact]
         public void LiliesAndWavesOfBugsThenFliesAndBeesOnRoutes()
         {
             using var play = StartPvp();

@@ -79,19 +79,22 @@ namespace Tests
         [Fact]
         public void ABugThatTheOtherFrogHoldsIsKnockedOutAndDies()
         {
-            var frog = NewFrog(0);
-            var other = NewFrog(4);
-            var bug = NewEnemy(Skin.BugPrefab, 0, -3);
-            bug.Owner = other;
-            bug.SetState(EnemyState.Grabbed);
-            var system = Tongues(frog, other);
+            var frog = NewFrog(-2);
+            var other = NewFrog(2);
+            var bug = NewEnemy(Skin.BugPrefab, 0, -2);
+            var system = Tongues(other, frog);
+            // Both tongues reach the bug in the same step: the other frog grabs it, then it is hit.
+            other.Tongue.StartTongue = new Vector2(-2, 4).normalized;
+            frog.Tongue.StartTongue = new Vector2(2, 4).normalized;
+            other.Shoot();
             frog.Shoot();
-            Run(system, 1);
+            Run(system, 2);
 
             Assert.Equal(EnemyState.Dead, bug.State);
             Assert.Null(bug.Owner);
             Assert.True(other.Animator.Parameters.ContainsKey("Lost"));
             Assert.Equal(0, frog.Points);
+            Assert.Equal(0, other.Points);
         }
 
         [Fact]

@@ -94,6 +94,7 @@ namespace GarbeRix
                     break;
                 case Stage.Completed:
                     _tutorialPages.NoBees.gameObject.SetActive(false);
+                    _tutorialPages.BeesFail.gameObject.SetActive(false);
                     _tutorialPages.FirstTouch.gameObject.SetActive(false);
                     _enemyManager.EnemyKilled -= OnEnemyKilled;
                     _options.TutorialShown = true;

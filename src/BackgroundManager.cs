@@ -24,10 +24,10 @@ namespace GarbeRix
         CurrentBackground.SelfDestroy();
       }
 
-      var randomBackground = _backgroundCollection.Backgrounds[_optionsState.Skin];
+      var background = _backgroundCollection.Backgrounds[_optionsState.Skin];
 
-      _camera.backgroundColor = randomBackground.CameraColor;
-      CurrentBackground = Object.Instantiate(randomBackground.BackgroundPrefab);
+      _camera.backgroundColor = background.CameraColor;
+      CurrentBackground = Object.Instantiate(background.BackgroundPrefab);
     }
   }
 }

@@ -143,8 +143,8 @@ namespace GarbeRix
 
         public Bee SpawnBee(Vector3[] route, float speed = 1f)
         {
-            var fly = _skinDescription.BeePrefab;
-            var spawned = SpawnMoving(route, speed, fly) as Bee;
+            var bee = _skinDescription.BeePrefab;
+            var spawned = SpawnMoving(route, speed, bee) as Bee;
             Bees.Add(spawned);
             return spawned;
         }
@@ -179,19 +179,19 @@ namespace GarbeRix
         /// Runs once per moving enemy because the handler unsubscribes itself. MovingCount goes
         /// down no matter which subtype died.
         /// </summary>
-        private void OnMovingDie(Enemy obj)
+        private void OnMovingDie(Enemy enemy)
         {
             MovingCount--;
-            if (obj is Bee)
+            if (enemy is Bee)
             {
-                Bees.Remove(obj as Bee);
+                Bees.Remove(enemy as Bee);
             }
-            else if (obj is Fly)
+            else if (enemy is Fly)
             {
-                Flies.Remove(obj as Fly);
+                Flies.Remove(enemy as Fly);
             }
 
-            obj.Died -= OnMovingDie;
+            enemy.Died -= OnMovingDie;
         }
 
         /// <summary>
@@ -200,8 +200,8 @@ namespace GarbeRix
         /// </summary>
         public void KillAll()
         {
-            var enemies = Count;
-            for (int i = 0; i < enemies; i++)
+            var count = Count;
+            for (int i = 0; i < count; i++)
             {
                 KillEnemy(Enemies[0]);
             }

@@ -26,7 +26,7 @@ namespace GarbeRix
 
         private readonly Frog[] _frogs;
         public readonly Dictionary<Frog, Vector3> FrogTouches = new Dictionary<Frog, Vector3>();
-        private readonly Dictionary<int, FingerState> _fingerStatesToFingerId = new Dictionary<int, FingerState>();
+        private readonly Dictionary<int, FingerState> _fingerStatesByFingerId = new Dictionary<int, FingerState>();
 
         public FingerControlSystem(Camera gameCamera, Frog[] frogs, RunTimeData runTimeData)
         {
@@ -37,7 +37,7 @@ namespace GarbeRix
 
         public IEnumerable<FingerState> GetFingerStateFor(Frog frog)
         {
-            return _fingerStatesToFingerId.Values.Where(x => x.Frog == frog);
+            return _fingerStatesByFingerId.Values.Where(x => x.Frog == frog);
         }
         private readonly RunTimeData _runTimeData;
 
@@ -50,7 +50,7 @@ namespace GarbeRix
         {
             var result = new FingerState();
             var newTouch = _gameCamera.ScreenToWorldPoint(touch.position);
-            if (!_fingerStatesToFingerId.ContainsKey(touch.fingerId))
+            if (!_fingerStatesByFingerId.ContainsKey(touch.fingerId))
             {
                 if (touch.phase == TouchPhase.Began)
                 {
@@ -68,7 +68,7 @@ namespace GarbeRix
                                 FingerId = touch.fingerId,
                                 Frog = frog,
                             };
-                            _fingerStatesToFingerId[touch.fingerId] = result;
+                            _fingerStatesByFingerId[touch.fingerId] = result;
                             FrogTouches[frog] = newTouch;
                             // The tongue start is moved only while the tongue is free, so a shot
                             // already in flight keeps its origin.
@@ -90,9 +90,9 @@ namespace GarbeRix
             }
             else
             {
-                result = _fingerStatesToFingerId[touch.fingerId];
+                result = _fingerStatesByFingerId[touch.fingerId];
                 result.Position = newTouch;
-                _fingerStatesToFingerId[touch.fingerId] = result;
+                _fingerStatesByFingerId[touch.fingerId] = result;
                 Frog frog = result.Frog;
                 frog.Select(true);
                 FrogTouches[frog] = newTouch;
@@ -115,7 +115,7 @@ namespace GarbeRix
                 if (touch.phase == TouchPhase.Ended)
                 {
                     FrogTouches.Remove(frog);
-                    _fingerStatesToFingerId.Remove(touch.fingerId);
+                    _fingerStatesByFingerId.Remove(touch.fingerId);
                     frog.Select(false);
                 }
             }
@@ -129,13 +129,13 @@ namespace GarbeRix
         /// </summary>
         public void ClearTouches()
         {
-            if (_fingerStatesToFingerId.Count > 0)
+            if (_fingerStatesByFingerId.Count > 0)
             {
-                foreach (var fingerState in _fingerStatesToFingerId.Values)
+                foreach (var fingerState in _fingerStatesByFingerId.Values)
                 {
                     fingerState.Frog.Select(false);
                 }
-                _fingerStatesToFingerId.Clear();
+                _fingerStatesByFingerId.Clear();
             }
         }
     }

@@ -76,9 +76,9 @@ namespace GarbeRix
             var spawnPointsAnimation = new SpawnPointsAnimation(spawnPointManager, skin);
 
            
-                var staticSpawnConfig = new StaticSpawnLogic(arenaDescription.SpawnDescription.Bug, enemyManager,
+                var staticSpawnLogic = new StaticSpawnLogic(arenaDescription.SpawnDescription.Bug, enemyManager,
                     spawnPointManager.BugsSpawnPoints, RunTimeData);
-                var movingSpawnConfig = new MovingSpawnLogic( arenaDescription.SpawnDescription.MovingEnemy, enemyManager, spawnPointManager, RunTimeData);
+                var movingSpawnLogic = new MovingSpawnLogic( arenaDescription.SpawnDescription.MovingEnemy, enemyManager, spawnPointManager, RunTimeData);
             
             var goalFactory = new GoalFactory(AssetCollection, this);
             Goal = goalFactory.Create(gameConfig.Goal);
@@ -97,8 +97,8 @@ namespace GarbeRix
                 spawnPointsAnimation,
                 Goal,
                 tongueSystem,
-                staticSpawnConfig,
-                movingSpawnConfig,
+                staticSpawnLogic,
+                movingSpawnLogic,
                 aiControlSystem,
                 spawnPointManager.BugsSpawnPoints
             };
@@ -110,9 +110,9 @@ namespace GarbeRix
                 Goal,
                 Input.touchSupported ? new TouchInputMobileSystem(fingerControlSystem) : (IUpdatable)new MouseInputMockSystem(fingerControlSystem),
                 frogAnimationControl,
-                staticSpawnConfig,
+                staticSpawnLogic,
                 aiControlSystem,
-                movingSpawnConfig,
+                movingSpawnLogic,
                 tongueSystem, 
                 enemyManager,
                 new DestroyEnemiesSystem(enemyManager)

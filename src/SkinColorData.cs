@@ -21,11 +21,11 @@ namespace GarbeRix
         {
             ColorData color = null;
 
-            foreach (var r in Colors)
+            foreach (var colorData in Colors)
             {
-                if (r.GroupId == targetGroupId)
+                if (colorData.GroupId == targetGroupId)
                 {
-                    color = r;
+                    color = colorData;
                     break;
                 }
             }

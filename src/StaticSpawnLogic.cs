@@ -22,12 +22,12 @@ namespace GarbeRix
         private float _timeSinceStart;
 
         public StaticSpawnLogic(BugConfig config, EnemyManager enemies,
-            BugsSpawnPoints spawnPointManager, RunTimeData runTimeData)
+            BugsSpawnPoints bugsSpawnPoints, RunTimeData runTimeData)
         {
             _config = config;
             _enemies = enemies;
             _runTimeData = runTimeData;
-            _freePoints = new List<SpawnPoint>(spawnPointManager.SpawnPoints);
+            _freePoints = new List<SpawnPoint>(bugsSpawnPoints.SpawnPoints);
         }
 
         public void Init()

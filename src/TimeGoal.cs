@@ -7,12 +7,12 @@ namespace GarbeRix
     /// </summary>
     public class TimeGoal : Goal
     {
-        private readonly TimerAnimation _timerAnimationAnimation;
+        private readonly TimerAnimation _timerAnimation;
 
         public TimeGoal(GameUI gameUI, TimeGoalConfig timeGoalConfig)
         {
             TimeLimit = timeGoalConfig.Time;
-            _timerAnimationAnimation = new TimerAnimation(gameUI.TimerTransform, this);
+            _timerAnimation = new TimerAnimation(gameUI.TimerTransform, this);
         }
 
         public float TimeLimit { get; }
@@ -49,7 +49,7 @@ namespace GarbeRix
 
         public override void TearDown()
         {
-            _timerAnimationAnimation.TearDown();
+            _timerAnimation.TearDown();
         }
     }
 }

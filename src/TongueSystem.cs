@@ -42,10 +42,10 @@ namespace GarbeRix
                 var tongue = frog.Tongue;
                 // The resting tip is one radius above the tongue-line center, in the frog's own
                 // space.
-                var tongueCenter = frog.Tongue.TongueLine.Center + frog.Tongue.TongueLine.Radius * Vector2.up;
-                frog.Tongue.StartTongue = tongueCenter;
-                tongue.CurrentPosition = tongueCenter;
-                frog.Tongue.Inject(_runTimeData.SoundManager);
+                var restingTip = tongue.TongueLine.Center + tongue.TongueLine.Radius * Vector2.up;
+                tongue.StartTongue = restingTip;
+                tongue.CurrentPosition = restingTip;
+                tongue.Inject(_runTimeData.SoundManager);
             }
         }
 

@@ -13,8 +13,7 @@ namespace GarbeRix
 
     public Difficulty GetDifficulty(int levelDescriptionAIDifficulty)
     {
-      var difficulty = Difficulties.ElementAtOrDefault(levelDescriptionAIDifficulty) ?? Difficulties.Last();
-      return difficulty;
+      return Difficulties.ElementAtOrDefault(levelDescriptionAIDifficulty) ?? Difficulties.Last();
     }
   }
 }

@@ -127,7 +127,7 @@ namespace GarbeRix
         {
             if (nextState == EnemyState.Dead || nextState == EnemyState.TimesUp)
             {
-                Bugs.Remove(enemy as Enemy);
+                Bugs.Remove(enemy);
                 BugCount--;
                 enemy.StateChanged -= OnBugDie;
             }

@@ -51,8 +51,7 @@ namespace GarbeRix
                 try
                 {
                     var json = File.ReadAllText(OptionFilePath);
-                    var options = JsonUtility.FromJson<OptionsState>(json);
-                    return options;
+                    return JsonUtility.FromJson<OptionsState>(json);
                 }
                 catch (Exception e)
                 {

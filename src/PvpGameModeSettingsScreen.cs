@@ -68,7 +68,7 @@ namespace GarbeRix
                     // When both frogs are locked, the first frog's icon is shown.
                     BlockedIcon.sprite = Frog1.CurrentIndex > RunTimeData.Options.CompletedLevels
                         ? skin1.Icon
-                        : GetSkin(Frog2.CurrentIndex).Icon;
+                        : skin2.Icon;
                     BlockedSkinInfoPopup.ShowAnimation();
                     return;
                 }

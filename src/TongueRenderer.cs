@@ -13,8 +13,7 @@ namespace GarbeRix
         public void Init(Frog frog)
         {
             _frog = frog;
-            Color color = frog.Color;
-            LineRenderer.endColor = LineRenderer.startColor = color;
+            LineRenderer.endColor = LineRenderer.startColor = frog.Color;
             TongueEnd.color = frog.Color;
         }
 

@@ -228,8 +228,7 @@ namespace GarbeRix
                 else
                 {
                     // Returning retraces the shooting direction backward at ReturningSpeed.
-                    Vector2 nextPosition = tongue.CurrentPosition - step;
-                    tongue.CurrentPosition = nextPosition;
+                    tongue.CurrentPosition -= step;
                 }
             }
 
@@ -249,8 +248,7 @@ namespace GarbeRix
                 var enemy = hit2D.collider.GetComponent<Enemy>();
                 if (enemy)
                 {
-                    var result = new HitResult() {Enemy = enemy, Position = hit2D.point};
-                    return result;
+                    return new HitResult {Enemy = enemy, Position = hit2D.point};
                 }
             }
             return null;

@@ -13,7 +13,7 @@ namespace GarbeRix
 
             var firstFrog = gameConfig.Frogs[0];
 
-            InitFrogs(assetCollection.TongueRendererPrefab, new FrogConfig[1] {firstFrog}, spawnPointManager.FrogPositions);
+            InitFrogs(assetCollection.TongueRendererPrefab, new[] {firstFrog}, spawnPointManager.FrogPositions);
             assetCollection.UI.Show(null);
             
             EnemyManager enemyManager = new EnemyManager(AssetCollection.FrogSkinCollection.CurrentSkin, spawnPointManager, arenaDescription.SpawnDescription);
@@ -63,7 +63,7 @@ namespace GarbeRix
             };
 
             // Only the enemy manager is torn down when the tutorial ends.
-            _tearDowns = new ITearDown[1] {enemyManager};
+            _tearDowns = new ITearDown[] {enemyManager};
         }
 
         private void OnTutorialCompleted()

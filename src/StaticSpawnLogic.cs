@@ -18,7 +18,7 @@ namespace GarbeRix
         /// <summary>
         /// -1 never matches a real step, so the first update always spawns.
         /// </summary>
-        private int _lastSpawnInterval = -1;
+        private int _lastSpawnStep = -1;
         private float _timeSinceStart;
 
         public StaticSpawnLogic(BugConfig config, EnemyManager enemies,
@@ -40,17 +40,17 @@ namespace GarbeRix
         {
             _timeSinceStart += deltaTime;
             // The step number grows with whole seconds; with interval 5, second 12 is step 2.
-            var newSpawnInterval = Mathf.FloorToInt(_timeSinceStart) / Mathf.FloorToInt(_config.SpawnInterval);
+            var newSpawnStep = Mathf.FloorToInt(_timeSinceStart) / Mathf.FloorToInt(_config.SpawnInterval);
             // Also spawns when no bugs are left, so the field is never empty longer than one
             // update.
-            if (newSpawnInterval != _lastSpawnInterval || _enemies.BugCount == 0)
+            if (newSpawnStep != _lastSpawnStep || _enemies.BugCount == 0)
             {
-                _lastSpawnInterval = newSpawnInterval;
+                _lastSpawnStep = newSpawnStep;
 
-                bool spawnedHornet = false;
+                bool spawnedBee = false;
                 bool spawnedBug = false;
                 // Step n tries n+1 spawns, capped by MaxAmount: step 2 with cap 3 tries 3.
-                for (int i = 0; i < newSpawnInterval + 1 && i < _config.MaxAmount; i++)
+                for (int i = 0; i < newSpawnStep + 1 && i < _config.MaxAmount; i++)
                 {
                     if (_freePoints.Count > 0)
                     {
@@ -60,7 +60,7 @@ namespace GarbeRix
                         if (randomValue < _config.BeeProbability)
                         {
                             enemy = _enemies.SpawnBee(point, _currentLifeTime);
-                            spawnedHornet = true;
+                            spawnedBee = true;
                         }
                         else
                         {
@@ -90,7 +90,7 @@ namespace GarbeRix
                 }
 
                 // At most one sound of each kind per wave, however many spawned.
-                if (spawnedHornet)
+                if (spawnedBee)
                 {
                     _runTimeData.SoundManager.PlayBeeSpawned();
                 }
